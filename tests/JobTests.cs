@@ -11,7 +11,7 @@ public class JobTests : Play
 		Click("<warriorImage>");
 		Assert.Contains("WARRIOR", screen);
 		Click("Start");
-		Assert.Contains("Class: Warrior", screen);
+		Assert.Contains("Select a Difficulty", screen);
 		Assert.Equal("Warrior", control.pClass);
 	}
 }

@@ -25,9 +25,9 @@ public class aboutGUI : MonoBehaviour
 		{
 			if (System.IO.File.Exists(Application.persistentDataPath + "/playerInfo" + i + ".dat"))
 			{
-				var bf = new BinaryFormatter();
+				var serializer = new System.Xml.Serialization.XmlSerializer(typeof(PlayerData));
 				var file = System.IO.File.Open(Application.persistentDataPath + "/playerInfo" + i + ".dat", FileMode.Open);
-				var data = bf.Deserialize(file) as PlayerData;
+				var data = serializer.Deserialize(file) as PlayerData;
 				file.Close();
 				
 				playerClassGUI[i - 1] = data.pClass;

@@ -77,10 +77,10 @@ public class titleScript : MonoBehaviour {
 				GUI.Label(new Rect(15, 740, 690, 312), "THIEF\n\nThief uses speed to increase his chances of hitting critical hits.\n\nHard Difficulty\nBonus Critical chance per Speed stat");
 			if(paladinSelect)
 				GUI.Label(new Rect(15, 740, 690, 312), "PALADIN\n\nPaladin withstands the mightiest of blows by depending on life and defensive ability.\n\nNormal Difficulty\nGains extra Defense per skill point");
-			// Start only appears once a class is chosen, so the main scene never loads without
-			// pClass set.
+			// Start only appears once a class is chosen and opens the difficulty menu, so the main
+			// scene never loads without pClass set.
 			if(warriorSelect || thiefSelect || paladinSelect)
-				if(GUI.Button(new Rect(180, 1150, 360, 100), "Start")){Application.LoadLevel("main");}
+				if(GUI.Button(new Rect(180, 1150, 360, 100), "Start")){Application.LoadLevel("levelselect");}
 			//GIVES INFO ABOUT GAMEPLAY
 			if(GUI.Button(new Rect(646, 1216, 64, 64), questionImage)){
 				gameControlScript.control.showSaveButtons = false; //THIS IS THE FIRST LOCATION SO GAME SAVE AND LOAD WILL NOT SHOW

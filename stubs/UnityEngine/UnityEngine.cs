@@ -164,7 +164,7 @@ namespace UnityEngine
 		public static bool quit;
 		internal static bool escape;
 		internal static string clicked;
-		static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "clicker");
+		static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "clicker");
 		static Action pending;
 		static List<string> shown = new List<string>();
 		static string screen;
