@@ -363,7 +363,7 @@ public class battleGUIScript : MonoBehaviour
         }
 
         // The monster is faster, so the player's hit lands only if the player survived.
-        if (gameControlScript.control.pSP < gameControlScript.control.monsterArray[(int)idNum][6])
+        else if (gameControlScript.control.pSP < gameControlScript.control.monsterArray[(int)idNum][6])
         {
              gameControlScript.control.pHP = gameControlScript.control.pHP - monsterAttDamage;
 			if(gameControlScript.control.pHP >0)
@@ -375,7 +375,7 @@ public class battleGUIScript : MonoBehaviour
         }
 
         // On equal speed both hits land, even if either side drops to zero or below.
-        if (gameControlScript.control.pSP == gameControlScript.control.monsterArray[(int)idNum][6])
+        else if (gameControlScript.control.pSP == gameControlScript.control.monsterArray[(int)idNum][6])
         {
 			monsterHit = playerBiasedDamage;
 			gameControlScript.control.monsterArray[(int)idNum][2] = (int)(gameControlScript.control.monsterArray[(int)idNum][2] - playerBiasedDamage);
