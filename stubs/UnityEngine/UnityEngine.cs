@@ -239,7 +239,6 @@ namespace UnityEngine
 			live.ForEach(b => Call(b, "OnGUI"));
 			screen = GUI.text.ToString();
 			shown = GUI.buttons;
-			GameObject.all.RemoveAll(g => g.destroyed);
 			if (pending == null) return false;
 			var build = pending;
 			pending = null;
@@ -261,7 +260,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Finished }
 
 	public class ShowOptions
 	{
