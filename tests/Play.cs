@@ -37,12 +37,12 @@ public abstract class Play
 
 	protected int Count(string text) => screen.Split(text).Length - 1;
 
-	/// <summary>Clicks the nth button on the screen whose caption starts with the text.</summary>
-	protected string Click(string caption, int nth = 0)
+	/// <summary>Clicks the first button on the screen whose caption starts with the text.</summary>
+	protected string Click(string caption)
 	{
-		var buttons = screen.Split('\n').Where(l => l.StartsWith("[") && l.Substring(l.IndexOf(' ') + 1).StartsWith(caption)).ToList();
-		Assert.True(buttons.Count > nth, "no button " + caption + " on\n" + screen);
-		return Type(buttons[nth].Substring(1, buttons[nth].IndexOf(']') - 1));
+		var button = screen.Split('\n').FirstOrDefault(l => l.StartsWith("[") && l.Substring(l.IndexOf(' ') + 1).StartsWith(caption));
+		Assert.True(button != null, "no button " + caption + " on\n" + screen);
+		return Type(button.Substring(1, button.IndexOf(']') - 1));
 	}
 
 	/// <summary>Title, a class, Start and a difficulty: the battle screen.</summary>
