@@ -243,15 +243,17 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void HighscoreTableFileKeepsTheStoredTable()
+	public void HighscoreTableFileKeepsTheStoredTableAndSavesANewEntry()
 	{
 		Open("title");
 		control.playerHighscoreTable = new[] { "Thief 614" };
 		control.SaveHighscore();
-		control.playerHighscoreTable = new[] { "other" };
+		Open("title");
 		control.SaveHighscore();
 		Assert.Equal(new[] { "Thief 614" }, control.playerHighscoreTable);
-		Assert.Contains("Thief 614", File.ReadAllText(Path.Combine(data, "playerHighscore.dat")));
+		control.playerHighscoreTable = new[] { "Thief 614", "Warrior 300" };
+		control.SaveHighscore();
+		Assert.Contains("Warrior 300", File.ReadAllText(Path.Combine(data, "playerHighscore.dat")));
 	}
 
 	[Fact]

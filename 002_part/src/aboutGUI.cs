@@ -26,7 +26,7 @@ public class aboutGUI : MonoBehaviour
 			if (System.IO.File.Exists(Application.persistentDataPath + "/playerInfo" + i + ".dat"))
 			{
 				var serializer = new System.Xml.Serialization.XmlSerializer(typeof(PlayerData));
-				var file = System.IO.File.Open(Application.persistentDataPath + "/playerInfo" + i + ".dat", FileMode.Open);
+				using var file = System.IO.File.Open(Application.persistentDataPath + "/playerInfo" + i + ".dat", FileMode.Open);
 				var data = serializer.Deserialize(file) as PlayerData;
 				file.Close();
 				

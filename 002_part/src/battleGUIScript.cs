@@ -420,7 +420,7 @@ public class battleGUIScript : MonoBehaviour
 					}
 				}
 			// Normal kills below the boss threshold refill the slot and hide it for the delay.
-			if(killCounter < bossKillReq && bossActive == false)
+			else if(killCounter < bossKillReq && bossActive == false)
 			{
 				monsterSpawnScript.monsterSpawn.SpawnRandomMonster(idNum); //after a monster dies starts a random monster generator and starts the function to make the new monster in more believable timing for immersion
 				StartCoroutine(MakeMonsterVisible(idNum));

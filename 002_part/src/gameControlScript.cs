@@ -153,6 +153,7 @@ public void Update () {
 	    PlayerPrefs.SetInt("Total Kills", (int)monsterKills);
 	    
 		Application.LoadLevel("gameover");
+		Destroy(gameObject);			//the run ends here; kept alive, this controller would load gameover again every frame
 	}
 
 }
@@ -341,7 +342,7 @@ public void Load(object saveSlot)
 	if(File.Exists(Application.persistentDataPath + "/playerInfo"  + saveSlot + ".dat"))
 	{
 		var serializer = new XmlSerializer(typeof(PlayerData));
-		var file = File.Open(Application.persistentDataPath + "/playerInfo"  + saveSlot + ".dat", FileMode.Open);
+		using var file = File.Open(Application.persistentDataPath + "/playerInfo"  + saveSlot + ".dat", FileMode.Open);
 		var data = serializer.Deserialize(XmlReader.Create(file)) as PlayerData;
 		file.Close();
 		
@@ -367,11 +368,11 @@ public void Load(object saveSlot)
 //Separate score file for the highscore table
 public void SaveHighscore()
 {
-	// Reads the existing table first, so rewriting the file keeps earlier entries.
-	if(File.Exists(Application.persistentDataPath + "/playerHighscore.dat"))
+	// Reads the stored table when none is held yet, so rewriting the file keeps earlier entries.
+	if(File.Exists(Application.persistentDataPath + "/playerHighscore.dat") && (playerHighscoreTable == null || playerHighscoreTable.Length == 0))
 	{
 		var serializer = new XmlSerializer(typeof(PlayerData));
-		var file = File.Open(Application.persistentDataPath + "/playerHighscore.dat", FileMode.Open);
+		using var file = File.Open(Application.persistentDataPath + "/playerHighscore.dat", FileMode.Open);
 		var data = serializer.Deserialize(XmlReader.Create(file)) as PlayerData;
 		file.Close();
 		playerHighscoreTable = data.playerHighscoreTable;

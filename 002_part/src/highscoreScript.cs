@@ -55,7 +55,7 @@ public void Start()
 	if(File.Exists(Application.persistentDataPath + "/highscore.dat"))
 	{
 		var serializer = new XmlSerializer(typeof(HighscoreData));
-		var file = File.Open(Application.persistentDataPath + "/highscore.dat", FileMode.Open);
+		using var file = File.Open(Application.persistentDataPath + "/highscore.dat", FileMode.Open);
 		var data = serializer.Deserialize(XmlReader.Create(file)) as HighscoreData;
 		file.Close();
 
@@ -114,7 +114,7 @@ public void LoadHighscore()
 	if(File.Exists(Application.persistentDataPath + "/highscore.dat"))
 	{
 		var serializer = new XmlSerializer(typeof(HighscoreData));
-		var file = File.Open(Application.persistentDataPath + "/highscore.dat", FileMode.Open);
+		using var file = File.Open(Application.persistentDataPath + "/highscore.dat", FileMode.Open);
 		var data = serializer.Deserialize(XmlReader.Create(file)) as HighscoreData;
 		file.Close();
 		

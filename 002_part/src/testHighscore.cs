@@ -86,7 +86,7 @@ public class testHighscoreScript : MonoBehaviour {
 			BinaryFormatter playerBF = new BinaryFormatter();
 			// The binder is only set on the reading formatter. Writing does not need it.
 			playerBF.Binder = new PlayerHighscoresBinder();
-			FileStream playerFile = File.Open (Application.persistentDataPath + "/playerHighscore.dat", FileMode.Open);
+			using FileStream playerFile = File.Open (Application.persistentDataPath + "/playerHighscore.dat", FileMode.Open);
 			PlayerHighscores playerData = playerBF.Deserialize(playerFile) as PlayerHighscores;
 			// The stream is closed before File.Create below reopens the same path and truncates
 			// it.
