@@ -37,16 +37,16 @@ public class gameoverScript : MonoBehaviour
 		this.finalMonsterKills = PlayerPrefs.GetInt("Total Kills");
 
 		//find the fucking monster
-		GameObject monafuga = GameObject.FindWithTag("monsterTag");
+		GameObject monster = GameObject.FindWithTag("monsterTag");
 		
 		//destroy the fucking thing
-		GameObject.Destroy(monafuga);
+		GameObject.Destroy(monster);
 		
 		//find the fucking controller
-		GameObject controllerFuga = GameObject.FindWithTag("gameControllerTag");
+		GameObject controller = GameObject.FindWithTag("gameControllerTag");
 		
 		//destroy second time
-		GameObject.Destroy(controllerFuga);
+		GameObject.Destroy(controller);
 	}
 	
 	//painting
