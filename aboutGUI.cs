@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 
 [Serializable]
 public class aboutGUI : MonoBehaviour

@@ -283,10 +283,3 @@ namespace UnityEngine.Advertisements
 		}
 	}
 }
-
-// Stand-in for the namespace that gameoverScript imports and uses nothing from; a namespace is
-// seen from another assembly only through a type in it, so it holds one internal, empty class.
-namespace Boo.Lang.Runtime
-{
-	static class RuntimeServices { }
-}
