@@ -412,10 +412,10 @@ public class battleGUIScript : MonoBehaviour
 					
 					for(int i=0;i < 6; i=i+1)
 					{
-							 if(gameControlScript.control.monsterArray[(int)i][8] ==0)
+							 if(gameControlScript.control.monsterArray[i][8] ==0)
 							{
 								monsterSpawnScript.monsterSpawn.SpawnRandomMonster(i); //after a monster dies starts a random monster generator and starts the function to make the new monster in more believable timing for immersion
-								gameControlScript.control.monsterArray[(int)i][8] = 1;
+								gameControlScript.control.monsterArray[i][8] = 1;
 							}
 					}
 				}
