@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches that the jobs rest on, grouped by script.</summary>
+/// <summary>The rules and branches that play rests on, grouped by script.</summary>
 public class RuleTests : Play
 {
 	[Fact]

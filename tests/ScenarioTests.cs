@@ -6,8 +6,8 @@ using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job in shared/JOBS.md, in its order.</summary>
-public class JobTests : Play
+/// <summary>One test for each thing the game offers a player.</summary>
+public class ScenarioTests : Play
 {
 	[Fact]
 	public void StartShowsTheTitleAndTheControllerOutlivesSceneLoads()
